@@ -1,0 +1,10 @@
+/// <summary>
+/// Integer values follow declaration order. Reordering changes them.
+/// </summary>
+public enum GameStatus {
+
+	SETUP_MODE,
+	EXPLODING,
+	EDITOR,
+	RESTARTING
+}
