@@ -7,5 +7,6 @@ public enum CellTypes {
 	HOLE,
 	BLOCKED,
 	BOMB,
-	FINALBOSS
+	FINALBOSS,
+	EMPTY = NORMAL
 };

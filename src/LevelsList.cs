@@ -28,7 +28,7 @@ public class Level
 /// Lazily built singleton. Each sector list's position is the level index used in the saved
 /// "S{s}L{l}" keys, so reordering or inserting entries reassigns players' saved scores.
 /// </summary>
-public class LevelsList
+public partial class LevelsList
 {
     private static LevelsList instance;
 
