@@ -175,13 +175,13 @@ public static class Scenes
 	#region MapScene
 	static Vector3 LevelPosition(int sector, int level)
 	{
-		return new Vector3(9.5f * sector - 2 + (level % 10) * 0.8f, 0, level < 10 ? 0.8f : -0.8f);
+		return new Vector3(9.5f * sector - 2.5f + level * 0.42f, 0, 0);
 	}
 
 	static T MapLevel<T>(string name, int sector, int level, Vector3 position, LevelMapStatus status) where T : LevelMap, new()
 	{
 		GameObject go = Make(name, position);
-		Box(go, new Vector3(0.6f, 0.3f, 0.6f));
+		Box(go, new Vector3(0.36f, 0.3f, 0.36f));
 		T map = go.AddComponent<T>();
 		map.sector = sector;
 		map.level = level;
@@ -263,9 +263,9 @@ public static class Scenes
 		Connect(art(MapLevel<LevelMapTutorial>("Tutorial", 0, -1, new Vector3(-3.5f, 0, 0), LevelMapStatus.COMPLETED_ALL)), sectors[0][0]);
 
 		GameObject shadowObject = Mesh("Shadow", new Vector3(5.9f, 0.5f, 0));
-		Box(shadowObject, new Vector3(120, 0.2f, 20), new Vector3(60, 0, 0));
+		Box(shadowObject, new Vector3(36, 0.2f, 20), new Vector3(18, 0, 0));
 		HideLevelsShadow shadow = shadowObject.AddComponent<HideLevelsShadow>();
-		shadow.positions = new[] { 5.9f, 15.3f, 24.8f, 34.3f };
+		shadow.positions = new[] { 5.9f, 15.4f, 24.9f, 34.4f };
 		shadow.sector1Unlock = portals[0];
 		shadow.sector2Unlock = portals[1];
 		shadow.sector3Unlock = portals[2];
@@ -279,7 +279,7 @@ public static class Scenes
 		}
 
 		GameObject window = SpriteObject("PreviewWindow", gui + new Vector3(0, 0, 2));
-		Box(window, new Vector3(0.8f, 0.8f, 0.01f));
+		Box(window, new Vector3(0.3f, 0.3f, 0.01f));
 		PreviewLevelWindow preview = window.AddComponent<PreviewLevelWindow>();
 		preview.offset = new Vector3(0, 0, 1.2f);
 		preview.previewLevelWindowCamera = guiCamera;
@@ -414,12 +414,13 @@ public static class Scenes
 
 		GameObject open = Button<GUIPauseMenuButtons>("ButtonOpenMenu", gui + new Vector3(8, 4.5f, 10)).gameObject;
 		manager.openPause = open;
-		GameObject panel = Gui("PausePanel", 0, 1, 9.5f);
+		// The panel never moves here, so its buttons stand at the left edge, clear of the board.
+		GameObject panel = Gui("PausePanel", -8.5f, 0, 9.5f);
 		Animate(panel, Clip("GUIPauseEnter", 0.5f), Clip("GUIPauseExit", 0.5f));
 		open.GetComponent<GUIPauseMenuButtons>().obj = new[] { input, panel };
-		Button<GUIPauseMenuButtons>("ButtonClose", gui + new Vector3(-4, 1, 9.5f), panel.transform).obj = new[] { input, panel, open };
-		Button<GUIPauseMenuButtons>("ButtonRepeat", gui + new Vector3(0, 1, 9.5f), panel.transform).obj = new[] { input, panel };
-		Button<GUIPauseMenuButtons>("ButtonExit", gui + new Vector3(4, 1, 9.5f), panel.transform);
+		Button<GUIPauseMenuButtons>("ButtonClose", gui + new Vector3(-8.5f, 2, 9.5f), panel.transform).obj = new[] { input, panel, open };
+		Button<GUIPauseMenuButtons>("ButtonRepeat", gui + new Vector3(-8.5f, 0, 9.5f), panel.transform).obj = new[] { input, panel };
+		Button<GUIPauseMenuButtons>("ButtonExit", gui + new Vector3(-8.5f, -2, 9.5f), panel.transform);
 
 		GameObject clear = Gui("ClearStage", 0, 0, 9, null, false);
 		manager.clearStage = clear;

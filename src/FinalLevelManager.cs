@@ -31,11 +31,11 @@ public class FinalLevelManager : GameManager
 	void Update()
 	{
 		// On restart, shows feedback for how many directions the last try hit, and blocks input
-		// until gameplay resumes.
+		// until that text is closed; a try with no hit shows no text and blocks nothing.
 		if(currentGameStatus == GameStatus.RESTARTING)
 		{
 			EnemyHit(FinalVirus.instance.hitCount);
-			blockInputManager = true;
+			blockInputManager = FinalVirus.instance.hitCount > 0;
 		}
 		else if(currentGameStatus == GameStatus.GAMEPLAY && blockInputManager)
 		{

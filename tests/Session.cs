@@ -24,11 +24,6 @@ public sealed class Session : IDisposable
 		PlayerPrefs.FilePath = prefs;
 		for (int i = 0; i + 1 < savedKeys.Length; i += 2) PlayerPrefs.SetString(savedKeys[i], savedKeys[i + 1]);
 		PlayerPrefs.Save();
-		LevelMap.lastLevelPlayedS = LevelMap.lastLevelPlayedL = -1;
-		GameManager.sector = GameManager.levelToLoad = 0;
-		SetLevelsDifficultyHelper.count = 0;
-		SetLevelsDifficultyHelper.list.Clear();
-		Billing.BillingStore.AnswerPaidForTest(false);
 		Host.Start(scene);
 	}
 
@@ -43,9 +38,18 @@ public sealed class Session : IDisposable
 	public List<string> Look(string name) { return Run("look " + name); }
 
 	public static GameObject Find(string name) { return Player.Objects.FirstOrDefault(go => go.name == name && go.activeInHierarchy); }
+	public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
+	public int Count(string line) { return Lines.Count(l => l == line); }
 
+	/// <summary>The statics that a new process would start with.</summary>
 	public void Dispose()
 	{
+		Player.Reset();
+		LevelMap.lastLevelPlayedS = LevelMap.lastLevelPlayedL = -1;
+		GameManager.sector = GameManager.levelToLoad = 0;
+		SetLevelsDifficultyHelper.count = 0;
+		SetLevelsDifficultyHelper.list.Clear();
+		Billing.BillingStore.AnswerPaidForTest(false);
 		Player.Output = Console.WriteLine;
 		File.Delete(prefs);
 		Assert.Empty(Player.Errors);
