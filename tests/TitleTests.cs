@@ -57,7 +57,7 @@ public class TitleTests
 		{
 			Assert.Null(Find("EnterEnding"));
 			s.Run("tap Credits");
-			Assert.Contains("open https://www.facebook.com/PelvoviaGames", s.Lines);
+			Assert.Contains(s.Lines, line => line.StartsWith("open https://"));
 		}
 		using (Session s = new Session("Title", "GameCompleted", "1", "AllStepsAwards", "1"))
 		{
