@@ -35,7 +35,6 @@ namespace UnityEngine
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
@@ -108,7 +107,7 @@ namespace UnityEngine
 		public Vector3 extents { get { return size * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-		public void Encapsulate(Vector3 p)
+		internal void Encapsulate(Vector3 p)
 		{
 			Vector3 lo = min, hi = max;
 			lo = new Vector3(Math.Min(lo.x, p.x), Math.Min(lo.y, p.y), Math.Min(lo.z, p.z));
@@ -146,8 +145,7 @@ namespace UnityEngine
 		public const float Deg2Rad = (float)(Math.PI / 180);
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
+		internal static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float InverseLerp(float a, float b, float value) { return a == b ? 0 : Clamp01((value - a) / (b - a)); }
 	}
 

@@ -31,7 +31,6 @@ namespace UnityEngine
 
 		public static void Print(string line) { Output(line); }
 		public static void Register(string scene, Action build) { scenes[scene] = build; }
-		public static bool HasScene(string scene) { return scenes.ContainsKey(scene); }
 		internal static void RequestLoad(string scene) { pendingScene = scene; }
 
 		/// <summary>Scene objects in creation order, prefabs left out.</summary>

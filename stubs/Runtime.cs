@@ -110,7 +110,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
-		public static int GetInt(string key) { int v; return int.TryParse(GetString(key), out v) ? v : 0; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
 		public static void DeleteAll() { Values.Clear(); }

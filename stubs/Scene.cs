@@ -201,9 +201,8 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		public int particleCount { get; private set; }
-		public void Emit(int count) { particleCount += count; }
-		public void Clear() { particleCount = 0; }
+		public void Emit(int count) { }
+		public void Clear() { }
 	}
 
 	public sealed class AudioClip : Object
@@ -257,8 +256,6 @@ namespace UnityEngine
 		public AnimationClip[] clips = new AnimationClip[0];
 		[NonSerialized] AnimationClip current;
 		[NonSerialized] float played;
-
-		public string playing { get { return current == null ? null : current.name; } }
 
 		public void Play(string stateName) { Play(stateName, -1, 0); }
 		public void Play(string stateName, int layer, float normalizedTime)
