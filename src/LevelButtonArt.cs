@@ -20,10 +20,10 @@ public class LevelButtonArt : MonoBehaviour {
     private float timer;
 
     private static bool isFirstInstance;
-    private static bool updateMaterial;
+    private bool updateMaterial;
 
     /// <summary>
-    /// The first instance to wake drives the shared material scroll; later ones turn the static
+    /// The first instance to wake drives the shared material scroll; later ones keep their own
     /// flag off so the shared material is offset once per frame, not once per button.
     /// </summary>
     void Awake()
@@ -35,6 +35,14 @@ public class LevelButtonArt : MonoBehaviour {
         }else {
             updateMaterial = false;
         }
+    }
+
+    /// <summary>
+    /// Lets the first instance of the next map load drive the scroll.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (updateMaterial) isFirstInstance = false;
     }
 
     /// <summary>

@@ -74,5 +74,21 @@ public class RuleTests
 			Assert.True(wrapped);
 			Assert.Equal(1, Get<BladesTransition>("Main Camera").transitionMaterial.GetFloat("_Intensity"));
 		}
+		for (int load = 0; load < 2; load++)
+			using (Session s = new Session("MapScene"))
+			{
+				Material data = Get<LevelButtonArt>("Level-0-0").dataMaterial;
+				float last = 0;
+				bool wrapped = false;
+				for (int i = 0; i < 30; i++)
+				{
+					s.Run("wait 0.1");
+					float offset = data.GetTextureOffset("_MainTex").x;
+					Assert.InRange(offset, 0.01f, 1.02f);
+					wrapped |= offset < last;
+					last = offset;
+				}
+				Assert.True(wrapped);
+			}
 	}
 }
