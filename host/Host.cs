@@ -27,7 +27,7 @@ public static class Host
 	public static void Run(string line)
 	{
 		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length == 0 || words[0].StartsWith("#")) return;
+		if (words.Length == 0) return;
 		switch (words[0])
 		{
 			case "tap": Touch(words, 2, 0, 0); break;

@@ -101,14 +101,13 @@ namespace UnityEngine
 					foreach (string line in File.ReadAllLines(file))
 					{
 						int tab = line.IndexOf('\t');
-						if (tab > 0) values[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n");
+						if (tab > 0) values[line.Substring(0, tab)] = line.Substring(tab + 1);
 					}
 				return values;
 			}
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
@@ -116,7 +115,7 @@ namespace UnityEngine
 		public static void Save()
 		{
 			StringBuilder text = new StringBuilder();
-			foreach (KeyValuePair<string, string> pair in Values) text.Append(pair.Key).Append('\t').Append(pair.Value.Replace("\n", "\\n")).Append('\n');
+			foreach (KeyValuePair<string, string> pair in Values) text.Append(pair.Key).Append('\t').Append(pair.Value).Append('\n');
 			File.WriteAllText(file, text.ToString());
 		}
 	}

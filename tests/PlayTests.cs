@@ -70,7 +70,7 @@ public class PlayTests
 			s.Run(Solution);
 			s.Run("hold Cell-5-5 1.5", "wait 6");
 			Assert.Contains("Explosions Ended with 5 bombs in 4 steps.", s.Lines);
-			Assert.Equal("5,4", PlayerPrefs.GetString("S0L0"));
+			Assert.Equal("5,4", PlayerPrefs.GetString("S0L0", ""));
 			Assert.Null(Find("InputManager"));
 			Assert.NotNull(Find("BombsMedal"));
 			Assert.Equal("4", Get<SpriteRenderer>("YourSteps2").sprite.name);

@@ -12,7 +12,7 @@ public class RuleTests
 			Assert.Equal("Error", GameManager.instance.Load());
 			GameManager.instance.Save(5, 9);
 			GameManager.instance.Save(7, 4);
-			Assert.Equal("5,4", PlayerPrefs.GetString("S0L0"));
+			Assert.Equal("5,4", PlayerPrefs.GetString("S0L0", ""));
 			GameManager.instance.Save(9, 9);
 			Assert.Equal("5,4", GameManager.instance.Load());
 			Assert.Contains("analytics Level_S0L0_Completed-Bombs 9", s.Lines);

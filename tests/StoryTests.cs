@@ -39,7 +39,7 @@ public class StoryTests
 			Assert.Equal(28, Tutorial.currentStep);
 			Next(s, 4);
 			s.Run("wait 2.5", "drag Cell-5-5 Cell-4-6", "hold Cell-4-6 1.5", "wait 5");
-			Assert.Equal("1,3", PlayerPrefs.GetString("S0L-1"));
+			Assert.Equal("1,3", PlayerPrefs.GetString("S0L-1", ""));
 			Assert.True(PlayerPrefs.HasKey("TutorialCompleted"));
 			Next(s, 1);
 			s.Run("wait 0.1");
@@ -99,7 +99,7 @@ public class StoryTests
 		using (Session s = AfterIntro())
 		{
 			PlaceAndSetOff(s, boss);
-			Assert.Equal("1,1", PlayerPrefs.GetString("S4L0"));
+			Assert.Equal("1,1", PlayerPrefs.GetString("S4L0", ""));
 			Assert.True(PlayerPrefs.HasKey("GameCompleted"));
 			Assert.Contains("analytics GameCompleted", s.Lines);
 			Next(s, 4);
