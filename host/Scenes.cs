@@ -244,6 +244,7 @@ public static class Scenes
 				PortalLevelMap portal = (PortalLevelMap)art(MapLevel<PortalLevelMap>("Portal-" + s, s, -1, new Vector3(9.5f * s - 3.2f, 0, 0), LevelMapStatus.LOCKED));
 				portal.particleSystem = Make("Particles", portal.transform.position, portal.transform, false);
 				portal.particleSystem.AddComponent<ParticleSystem>();
+				portal.lockedCrystal.SetActive(false);
 				Connect(previous, portal);
 				previous = portals[s - 1] = portal;
 			}

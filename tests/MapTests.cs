@@ -40,6 +40,7 @@ public class MapTests
 			Assert.Equal(15.4f, Find("Shadow").transform.position.x, 3);
 			Assert.Equal(LevelMapStatus.UNLOCKED, Get<LevelMap>("Portal-1").status);
 			Assert.NotNull(Find("Portal-1").transform.GetComponentsInChildren<ParticleSystem>().FirstOrDefault());
+			Assert.Null(Find("Portal-1").transform.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name.EndsWith("Crystal")));
 			Assert.Equal(LevelMapStatus.LOCKED, Get<LevelMap>("Portal-2").status);
 			Assert.False(PlayerPrefs.HasKey("AllBombsAwards"));
 		}
