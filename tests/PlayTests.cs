@@ -87,7 +87,9 @@ public class PlayTests
 			Assert.Contains("LevelFailed", s.Lines);
 			Assert.Contains("Explosions Ended with 1 bombs in 3 steps.", s.Lines);
 			Assert.Equal(2, HiddenViruses());
+			Assert.Equal(GameStatus.EXPLODING, GameManager.currentGameStatus);
 			s.Run("wait 4");
+			Assert.Contains("sound ScreenReset", s.Lines);
 			Assert.Equal(GameStatus.GAMEPLAY, GameManager.currentGameStatus);
 			Assert.Equal(CellTypes.BOMB, Type("Cell-4-4"));
 			Assert.Equal(0, HiddenViruses());

@@ -37,22 +37,6 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void AChainWhoseFrontsAllEndFailsAndTheScannerRestoresTheBoard()
-	{
-		using (Session s = new Session("PlayScene"))
-		{
-			s.Run("tap Cell-5-5", "hold Cell-5-5 1.5", "wait 1");
-			Assert.Contains("Explosions Ended with 1 bombs in 2 steps.", s.Lines);
-			Assert.Contains("LevelFailed", s.Lines);
-			Assert.Equal(GameStatus.EXPLODING, GameManager.currentGameStatus);
-			s.Run("wait 3");
-			Assert.Contains("sound ScreenReset", s.Lines);
-			Assert.Equal(GameStatus.GAMEPLAY, GameManager.currentGameStatus);
-			Assert.NotNull(Find("ButtonOpenMenu"));
-		}
-	}
-
-	[Fact]
 	public void EffectOffsetsWrapAtOne()
 	{
 		using (Session s = new Session("Title"))
