@@ -46,13 +46,16 @@ public class FinalVirus : Virus
 	}
 	
 	/// <summary>
-	/// Resets hits on a retry so all eight directions have to land again.
+	/// Resets hits on a retry so all eight directions have to land again, and shows the boss again.
 	/// </summary>
 	public override void Restore()
 	{
 		hitCount = 0;
 		foreach(ParticleSystem ps in particlesEmitterExtended)
 			ps.Clear();
+		brain.renderer.enabled = true;
+		brain.GetComponent<VertexColorDisplace>().enabled = true;
+		tentacles.GetComponent<VertexColorDisplace>().enabled = true;
 		hasBeenDestroyed = false;
 	}
 }

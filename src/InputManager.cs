@@ -223,7 +223,7 @@ public class InputManager : MonoBehaviour
 	
 	/// <summary>
 	/// Lets a receiver hand the gesture to another object; null ends delivery, which is why
-	/// EndClick checks for null.
+	/// Dragging, Released and EndClick check for null.
 	/// </summary>
 	public void ChangeGameobject(GameObject newGameObject)
 	{
@@ -237,12 +237,14 @@ public class InputManager : MonoBehaviour
 
 	void DraggingObject(Vector3 curScreenPoint)
 	{
-		gameObjectClicked.SendMessage("Dragging", curScreenPoint, SendMessageOptions.DontRequireReceiver);
+		if (gameObjectClicked != null)
+			gameObjectClicked.SendMessage("Dragging", curScreenPoint, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void ReleasedObject(Vector3 curScreenPoint)
 	{
-		gameObjectClicked.SendMessage("Released", curScreenPoint, SendMessageOptions.DontRequireReceiver);
+		if (gameObjectClicked != null)
+			gameObjectClicked.SendMessage("Released", curScreenPoint, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void HoldStart(Vector3 curScreenPoint)

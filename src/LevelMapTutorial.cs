@@ -10,9 +10,9 @@ public class LevelMapTutorial : LevelMap {
     {
         this.status = LevelMapStatus.COMPLETED_ALL;
 
-        // Centres on the tutorial only when the last-played values are still unread (-1) and the
-        // sector is 0; the base class sets both together.
-        if (lastLevelPlayedL == -1 && lastLevelPlayedS == 0)
+        // Centres on the tutorial when it was the last level played (sector 0, level -1); if no
+        // level has read the saved value yet (sector still -1), the save itself is checked.
+        if (lastLevelPlayedL == -1 && lastLevelPlayedS == 0 || lastLevelPlayedS == -1 && PlayerPrefs.GetString("LastLevelPlayed", "0,0") == "0,-1")
         {
             Camera.main.GetComponent<MapCamera>().TeleportTo(this.transform.position);
         }

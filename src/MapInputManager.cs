@@ -90,6 +90,8 @@ public class MapInputManager : MonoBehaviour {
             Touch t = Input.GetTouch(0);
             if (t.phase == TouchPhase.Began)
             {
+                // A drag left open by a cancelled touch or a second finger ends before the new press.
+                if (isDragging) DragEnded();
                 gameObjectClicked = GetObjectInPosition(Input.GetTouch(0).position);
                 lastPositionOfClick = startPositionOfClick = Input.GetTouch(0).position;
             }

@@ -69,14 +69,14 @@ public class StoryTests
 		{ "Cell-9-4", false }, { "Cell-9-6", false }
 	};
 
-	static void PlaceAndSetOff(Session s, IEnumerable<KeyValuePair<string, bool>> bombs)
+	static void PlaceAndSetOff(Session s, IEnumerable<KeyValuePair<string, bool>> bombs, float seconds = 7)
 	{
 		foreach (KeyValuePair<string, bool> bomb in bombs)
 		{
 			s.Run("tap " + bomb.Key);
 			if (bomb.Value) s.Run("tap " + bomb.Key);
 		}
-		s.Run("hold Cell-5-8 1.5", "wait 7");
+		s.Run("hold Cell-5-8 1.5", "wait " + seconds);
 	}
 
 	static Session AfterIntro(params string[] keys)
@@ -105,6 +105,14 @@ public class StoryTests
 			Next(s, 4);
 			s.Run("wait 0.1");
 			Assert.Contains("== Ending", s.Lines);
+		}
+		using (Session s = AfterIntro())
+		{
+			PlaceAndSetOff(s, boss, 5);
+			Assert.Contains("LevelCompleted", s.Lines);
+			s.Run("tap ButtonOpenMenu", "tap ButtonRepeat", "wait 3");
+			Assert.Contains("sound ScreenReset", s.Lines);
+			Assert.True(Get<Renderer>("Brain").enabled);
 		}
 		using (Session s = new Session("FinalLevel", "GameCompleted", "1"))
 		{
