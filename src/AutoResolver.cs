@@ -8,7 +8,7 @@ public partial class AutoResolver : MonoBehaviour
 	private int totalVirus;
 	private System.Collections.Generic.List< Cell > cellsWithVirus;
     //empieza en 0
-	private int virusDestoyedThisStep;
+	private int virusDestroyedThisStep;
 	private bool solved;
 	private int steps;
 	private int bombs;

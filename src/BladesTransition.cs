@@ -17,7 +17,7 @@ public class BladesTransition : MonoBehaviour {
 	/// Static, so every instance shares it. OnEnable sets it, and Disable clears it.
 	/// </summary>
 	static bool isEnabled;
-	private bool resoucesFound=false;
+	private bool resourcesFound=false;
 	
 	#endregion	// PUBLIC_MEMBERS
 

@@ -98,7 +98,7 @@ public class Explosion
 	/// </summary>
 	private void PreventBackwardsExplosions()
 	{
-		// We add a explosion on the oposite direction to prevent new Explosions on already exploded cells
+		// We add a explosion on the opposite direction to prevent new Explosions on already exploded cells
 		GameManager.level.PreventExplosion(new Explosion(GameManager.level.GetCellIn(currentCell.coordinates - dir), -dir));
 	}
 }

@@ -32,7 +32,7 @@ public class FinalVirus : Virus
 	public override void Explode()
 	{
 		hasBeenDestroyed = true;
-		GameManager.level.VirusDestoyed();
+		GameManager.level.VirusDestroyed();
 		hitCount++;
 		if(hitCount >= 8)
 		{

@@ -4,7 +4,7 @@ public class InputManager : MonoBehaviour
 {
 	private bool onMobile;
     [HideInInspector]
-    public bool isDragging = false;//Is the gameobject draggging?
+    public bool isDragging = false;//Is the gameobject dragging?
     [HideInInspector]
     public bool isHolding = false;//Is the gameobject being held?
     private float timeOfClick;

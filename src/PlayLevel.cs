@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// A class that will control all aspects relavant to a level.
+/// A class that will control all aspects relevant to a level.
 /// This includes initial set-up, saving and loading and principal actions
 /// such as the explosion.
 /// </summary>
@@ -14,9 +14,9 @@ public class PlayLevel : MonoBehaviour {
 	/// </summary>
 	public Level currentLevel;
     /// <summary>
-    /// Counted by VirusDestoyed during a step; any nonzero value ends the chain after that step.
+    /// Counted by VirusDestroyed during a step; any nonzero value ends the chain after that step.
     /// </summary>
-    private int virusDestoyedThisStep;
+    private int virusDestroyedThisStep;
     public int steps;
 
     public Bounds levelBoundaries;
@@ -505,7 +505,7 @@ public class PlayLevel : MonoBehaviour {
 		
 		steps = 0;
 		
-		virusDestoyedThisStep = 0;
+		virusDestroyedThisStep = 0;
 		
         explosions.Add(new Explosion(Cells[(int)firstBomb.currentlySelectedCell.coordinates.x, 
 			                             (int)firstBomb.currentlySelectedCell.coordinates.y],
@@ -576,9 +576,9 @@ public class PlayLevel : MonoBehaviour {
 		
 		// Any virus hit ends the chain at once: success only if this one step destroyed every
 		// virus, otherwise the board restarts.
-		if(virusDestoyedThisStep > 0) {
+		if(virusDestroyedThisStep > 0) {
 			ExplosionsEnded();
-			if (virusDestoyedThisStep == Virus.totalVirusCount) {
+			if (virusDestroyedThisStep == Virus.totalVirusCount) {
                 print("LevelCompleted");
 				Invoke("LevelCompleted", 2f);
 			} else {
@@ -602,7 +602,7 @@ public class PlayLevel : MonoBehaviour {
 			
 		}
 		
-        if (virusDestoyedThisStep == 0)
+        if (virusDestroyedThisStep == 0)
         {
             AudioManager.instance.ReproduceSound(GameSounds.Explosion);
         }
@@ -643,8 +643,8 @@ public class PlayLevel : MonoBehaviour {
 		return Cells[(int)coordinates.x, (int)coordinates.y];
 	}
 	
-	public void VirusDestoyed() {
-		virusDestoyedThisStep++;
+	public void VirusDestroyed() {
+		virusDestroyedThisStep++;
 	}
 	
 	/// <summary>

@@ -33,7 +33,7 @@ public class Virus : MonoBehaviour
 			return;
 		
 		hasBeenDestroyed = true;
-		GameManager.level.VirusDestoyed();
+		GameManager.level.VirusDestroyed();
 		renderer.enabled = false;
 	}
 	
