@@ -149,8 +149,8 @@ public class FinalLevelManager : GameManager
 		
 		tt.ShowText("YOU DID IT!!!", true, Step11);
 		
-		GA.API.Design.NewEvent("FinalLevelCompleted-Bombs", (float)bombCount);
-		GA.API.Design.NewEvent("FinalLevelCompleted-Steps", (float)steps);
+		GA.API.Design.NewEvent("FinalLevelCompleted-Bombs", bombCount);
+		GA.API.Design.NewEvent("FinalLevelCompleted-Steps", steps);
 		GA.API.Design.NewEvent("FinalLevelCompleted-Time", Time.timeSinceLevelLoad);
 	}
 	

@@ -125,8 +125,8 @@ public class GameManager : MonoBehaviour
 		}
 		
 		//Level analyst
-		GA.API.Design.NewEvent("Level_S"+sector+"L"+levelToLoad+"_Completed-Bombs", (float) bombCount);
-		GA.API.Design.NewEvent("Level_S"+sector+"L"+levelToLoad+"_Completed-Steps", (float) steps);
+		GA.API.Design.NewEvent("Level_S"+sector+"L"+levelToLoad+"_Completed-Bombs", bombCount);
+		GA.API.Design.NewEvent("Level_S"+sector+"L"+levelToLoad+"_Completed-Steps", steps);
 		// The time is measured from the scene load, so it includes any setup or pause time.
 		GA.API.Design.NewEvent("Level_S"+sector+"L"+levelToLoad+"_Completed-Time",  Time.timeSinceLevelLoad);
 	}

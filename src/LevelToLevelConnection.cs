@@ -8,12 +8,6 @@ public class LevelToLevelConnection : MonoBehaviour {
 	void Start () {
         AdjustLine();
 
-
-        LineRenderer lr = GetComponent<LineRenderer>();
-
-        Color curCol = new Color(1, 1, 1, .05f);
-        Color newCol = new Color(1, 1, 1, 1);
-
         // Hides the connecting line while either end is locked. It runs in Start, after every
         // LevelMap Awake has settled the statuses.
         if (level1.status == LevelMapStatus.LOCKED || level2.status == LevelMapStatus.LOCKED)

@@ -25,16 +25,14 @@ public class MapCamera : MonoBehaviour {
     {
 
         target = newDesiredPosition;
-        newDesiredPosition = GetTransformedCoordinates(newDesiredPosition);
-        desiredPosition = newDesiredPosition;
+        desiredPosition = GetTransformedCoordinates(newDesiredPosition);
        
     }
 
     public void TeleportTo(Vector3 newDesiredPosition)
     {
         target = newDesiredPosition;
-        newDesiredPosition = GetTransformedCoordinates(newDesiredPosition);
-        transform.position = desiredPosition = newDesiredPosition;
+        transform.position = desiredPosition = GetTransformedCoordinates(newDesiredPosition);
 
     }
 

@@ -8,10 +8,10 @@ public class MapInputManager : MonoBehaviour {
     bool isDragging;
     GameObject gameObjectClicked;
 
-    MapCamera mc;
+    MapCamera mapCamera;
 
 	void Start () {
-        mc = GetComponent<MapCamera>();
+        mapCamera = GetComponent<MapCamera>();
         onMobile = true;
 	}
 	
@@ -184,7 +184,7 @@ public class MapInputManager : MonoBehaviour {
         // Starting a drag cancels the pending click, so releasing after a pan never selects a
         // level.
         gameObjectClicked = null;
-        mc.DragStarted();
+        mapCamera.DragStarted();
     }
 
     /// <summary>
@@ -203,13 +203,13 @@ public class MapInputManager : MonoBehaviour {
             difference /= 100;
         }
         
-        mc.Drag(difference);
+        mapCamera.Drag(difference);
     }
 
     void DragEnded()
     {
 
-        mc.DragEnded();
+        mapCamera.DragEnded();
         isDragging = false;
     }
 

@@ -206,7 +206,7 @@ public class PlayLevel : MonoBehaviour {
 	/// </summary>
 	private IEnumerator SetSelectCellsTrueInPlusEnum(Vector3 coordinatesAndTemp) {
 		
-		bool isTemp = (coordinatesAndTemp.z == 1) ? true : false;
+		bool isTemp = coordinatesAndTemp.z == 1;
 		
 		bool selected = true;
 		
@@ -351,7 +351,7 @@ public class PlayLevel : MonoBehaviour {
 	/// </summary>
 	private IEnumerator SetSelectCellsTrueInXEnum(Vector3 coordinatesAndTemp) {
 		
-		bool isTemp = (coordinatesAndTemp.z == 1) ? true : false;
+		bool isTemp = coordinatesAndTemp.z == 1;
 		
 		bool selected = true;
 		

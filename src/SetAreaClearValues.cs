@@ -124,7 +124,7 @@ public class SetAreaClearValues : MonoBehaviour {
         Color recordColor = new Color(0.42f, 1f, 0.35f);
 
         // Equal to or below the best counts as a record and turns the pair green; fewer is better.
-        if (int.Parse(string.Empty + yourBombs) > int.Parse(string.Empty + b))
+        if (int.Parse(yourBombs) > int.Parse(b))
         {
             yourBombLeftNumber.color = normalColor;
             yourBombRightNumber.color = normalColor;
@@ -141,7 +141,7 @@ public class SetAreaClearValues : MonoBehaviour {
             bombsSlash.color = recordColor;
         }
 
-        if (int.Parse(string.Empty + yourSteps) > int.Parse(string.Empty + s))
+        if (int.Parse(yourSteps) > int.Parse(s))
         {
             yourStepsLeftNumber.color = normalColor;
             yourStepsRightNumber.color = normalColor;
