@@ -102,13 +102,13 @@ public class Cell : MonoBehaviour
 			}
 			else if(cellType == CellTypes.BOMB)
 			{
-				// In the tutorial, rotating is ignored before step 27 and step 27 is told when it
-				// happens.
+				// In the tutorial, rotating is ignored before the turn step, and that step is told when
+				// it happens.
 				if((GameManager.instance as TutorialManager) != null)
 				{
-					if((GameManager.instance as TutorialManager).currentStep < 27)
+					if((GameManager.instance as TutorialManager).currentStep < TutorialManager.turnStep)
 						return;
-					if((GameManager.instance as TutorialManager).currentStep == 27)
+					if((GameManager.instance as TutorialManager).currentStep == TutorialManager.turnStep)
 					{
 						(GameManager.instance as TutorialManager).BombRotated();
 					}						
@@ -131,8 +131,8 @@ public class Cell : MonoBehaviour
 		{
 			if((GameManager.instance as TutorialManager) != null)
 			{
-				// In the tutorial, dragging bombs off cells is ignored before step 32.
-				if((GameManager.instance as TutorialManager).currentStep < 32)
+				// In the tutorial, dragging bombs off cells is ignored before the clear step.
+				if((GameManager.instance as TutorialManager).currentStep < TutorialManager.clearStep)
 					return;
 			}
 			

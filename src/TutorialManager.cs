@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Takes a new player through one small board, step by step. Steps are numbered from 1 and
-/// currentStep is the step shown; Cell reads it to allow turning bombs from step 27 and dragging
-/// them from step 32.
+/// currentStep is the step shown; Cell reads it to allow turning bombs from turnStep and dragging
+/// them from clearStep.
 /// </summary>
 public class TutorialManager : GameManager
 {
@@ -12,8 +12,8 @@ public class TutorialManager : GameManager
 	
 	private const int placeStep = 7;
 	private const int holdStep = 15;
-	private const int turnStep = 27;
-	private const int clearStep = 32;
+	public const int turnStep = 27;
+	public const int clearStep = 32;
 	
 	private bool exploded;
 	
